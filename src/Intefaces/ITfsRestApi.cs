@@ -35,10 +35,6 @@ namespace UITFS.Intefaces
         string DownloadWit(ObservableCollection<TfsProject> allProjectTfs, string tfsUrl, string collectionName, string localPath, MessageViewModel message);
         string UploadGlobalList(string serverUrl, string collectionName, string localPath, MessageViewModel message);
         string DownloadGlobalList(string serverUrl, string collectionName, string localPath, MessageViewModel message);
-        string CopyWit();
-        string CopyGlobalList();
-        string BackUpWits();
-        string BackUpGlobalist();
     }
 
 }

@@ -75,5 +75,15 @@ namespace UITFS.Models
         {
             return null;
         }
+
+        public bool DownloadWorkItemTemplate(string server, string collectionName, string ProjectName, string workItemName, string path)
+        {
+            return new CmdHelper().DownloadWits(server, collectionName, ProjectName, new List<string> { workItemName }, path, new MessageViewModel()).Count == 0;
+        }
+
+        public bool UploadWorkItemTemplate(string server, string collectionName, string ProjectName, string workItemName, string path)
+        {
+            return new CmdHelper().UploadWits(server, collectionName, ProjectName, new List<string> { workItemName }, path, new MessageViewModel()).Count == 0;
+        }
     }
 }

@@ -77,4 +77,17 @@ public class MainPageTests : TestFolder
         Assert.Equal(prod, main.ParamA.SecondServerUrl);
         Assert.Equal("missing collection name in config file", Assert.Single(main.ProjectsGruopsList).GroupName);
     }
+
+    [Fact]
+    public void TeamsListsTheMembersOfEveryone()
+    {
+        StandardSetup();
+        File.WriteAllLines(Path.Combine(Root, "prod", "Everyone.txt"), new[] { "Zoe Park", "Adam Lee" });
+        var main = Open("a");
+        main.ParamA.CollectionNameSelected = "Main";
+
+        var teams = new PremissionHandleViewModel(main.ParamA);
+
+        Assert.Equal(new[] { "Zoe Park", "Adam Lee" }, teams.GroupsList);
+    }
 }

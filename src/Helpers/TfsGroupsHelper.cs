@@ -9,8 +9,8 @@ namespace UITFS.Helpers
     public class TfsGroupsHelper
     {
         /// <summary>
-        /// Connects to the server at URL and reads its Everyone group identity. The collection
-        /// argument takes no part.
+        /// Connects to the server at URL and returns the display names of the direct members of
+        /// its Everyone group. The collection argument takes no part.
         /// </summary>
         [Obsolete]
         public List<string> GetCollectionGroupsNames(string URL, string collection)
@@ -20,7 +20,11 @@ namespace UITFS.Helpers
             List<string> projectList = new List<string>();
             configurationServer = TfsConfigurationServerFactory.GetConfigurationServer(new Uri(URL));
             IIdentityManagementService ims = configurationServer.GetService<IIdentityManagementService>();
-            TeamFoundationIdentity tfi = ims.ReadIdentity(GroupWellKnownDescriptors.EveryoneGroup, MembershipQuery.None, ReadIdentityOptions.None);
+            TeamFoundationIdentity tfi = ims.ReadIdentity(GroupWellKnownDescriptors.EveryoneGroup, MembershipQuery.Direct, ReadIdentityOptions.None);
+            foreach (TeamFoundationIdentity member in ims.ReadIdentities(tfi.Members, MembershipQuery.None, ReadIdentityOptions.None))
+            {
+                projectList.Add(member.DisplayName);
+            }
 
             return projectList;
         }

@@ -4,6 +4,7 @@ using Microsoft.TeamFoundation.Framework.Common;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 
 namespace Microsoft.TeamFoundation.Framework.Client
@@ -66,20 +67,35 @@ namespace Microsoft.TeamFoundation.Framework.Client
     public class TeamFoundationIdentity
     {
         public IdentityDescriptor Descriptor { get; internal set; }
+
+        public string DisplayName { get; internal set; }
+
+        public IdentityDescriptor[] Members { get; internal set; }
     }
 
     public interface IIdentityManagementService
     {
         TeamFoundationIdentity ReadIdentity(IdentityDescriptor descriptor, MembershipQuery queryMembership, ReadIdentityOptions readOptions);
+
+        TeamFoundationIdentity[] ReadIdentities(IdentityDescriptor[] descriptors, MembershipQuery queryMembership, ReadIdentityOptions readOptions);
     }
 
+    /// <summary>
+    /// The server folder's Everyone.txt names the members of its Everyone group, one display name a
+    /// line; a member's descriptor carries that name.
+    /// </summary>
     internal class IdentityManagementService : IIdentityManagementService
     {
-        private readonly string folder;
+        private readonly string everyoneFile;
 
         internal IdentityManagementService(string serverFolder)
         {
-            folder = serverFolder;
+            everyoneFile = Path.Combine(serverFolder, "Everyone.txt");
+        }
+
+        private string[] EveryoneNames()
+        {
+            return File.Exists(everyoneFile) ? File.ReadAllLines(everyoneFile).Where(n => n.Trim() != "").ToArray() : new string[0];
         }
 
         public TeamFoundationIdentity ReadIdentity(IdentityDescriptor descriptor, MembershipQuery queryMembership, ReadIdentityOptions readOptions)
@@ -88,7 +104,20 @@ namespace Microsoft.TeamFoundation.Framework.Client
             {
                 return null;
             }
-            return new TeamFoundationIdentity { Descriptor = descriptor };
+            IdentityDescriptor[] members = queryMembership == MembershipQuery.None ? new IdentityDescriptor[0]
+                : EveryoneNames().Select(n => new IdentityDescriptor("System.Security.Principal.WindowsIdentity", n)).ToArray();
+            return new TeamFoundationIdentity { Descriptor = descriptor, DisplayName = "Everyone", Members = members };
+        }
+
+        /// <summary>
+        /// A descriptor that names no member of Everyone gives null in its place.
+        /// </summary>
+        public TeamFoundationIdentity[] ReadIdentities(IdentityDescriptor[] descriptors, MembershipQuery queryMembership, ReadIdentityOptions readOptions)
+        {
+            string[] names = EveryoneNames();
+            return descriptors.Select(d => names.Contains(d.Identifier)
+                ? new TeamFoundationIdentity { Descriptor = d, DisplayName = d.Identifier, Members = new IdentityDescriptor[0] }
+                : null).ToArray();
         }
     }
 }

@@ -16,7 +16,8 @@ namespace Microsoft.TeamFoundation.Framework.Common
 
     public enum MembershipQuery
     {
-        None = 0
+        None = 0,
+        Direct = 1
     }
 
     [Flags]

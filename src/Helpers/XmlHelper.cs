@@ -303,9 +303,33 @@ namespace UITFS.Helpers
             File.Delete(fullFileNameAndPath);
         }
 
+        /// <summary>
+        /// Writes the settings over the file: each server whose name and URL are set, every group
+        /// with its projects, and the local folder.
+        /// </summary>
         public void ReWriteFile(string fullFileNameAndPath, ParametersModelA SelectedFileParams)
         {
-
+            XElement xServers = new XElement("Servers");
+            foreach (Tuple<string, string> server in new[] { Tuple.Create(SelectedFileParams.FirstServerName, SelectedFileParams.FirstServerUrl),
+                Tuple.Create(SelectedFileParams.SecondServerName, SelectedFileParams.SecondServerUrl) })
+            {
+                if (!String.IsNullOrEmpty(server.Item1) && !String.IsNullOrEmpty(server.Item2))
+                {
+                    xServers.Add(new XElement("Server", new XAttribute("ServerName", server.Item1), new XAttribute("ServerPath", server.Item2)));
+                }
+            }
+            XElement xGroups = new XElement("Groups");
+            foreach (ProjectsGroupModel group in SelectedFileParams.GroupsList)
+            {
+                XElement xGroup = new XElement("Group", new XAttribute("GroupName", group.GroupName), new XAttribute("CollectionName", group.CollectionName));
+                foreach (string projectName in group.ProjectsNames)
+                {
+                    xGroup.Add(new XElement("Project", new XAttribute("ProjectName", projectName)));
+                }
+                xGroups.Add(xGroup);
+            }
+            XElement xDownloadPath = new XElement("LocalFolder", new XAttribute("Path", SelectedFileParams.LocalPath ?? String.Empty));
+            SaveFile(new XDocument(new XElement("Tfs", xServers, xGroups, xDownloadPath)), fullFileNameAndPath);
         }
 
 

@@ -75,12 +75,12 @@ namespace UITFS.ViewModels
             }
             set {
                 // Stores the name with ".xml" appended and reloads the file at once, so setting
-                // this property reads from disk.
-                selectedFileName = value + ".xml";
+                // this property reads from disk. A cleared selection (null) reads no file.
+                selectedFileName = value == null ? null : value + ".xml";
                 OnPropertyChanged("SelectedFileName");
                 OnPropertyChanged("IsFileSelected");
                 OnPropertyChanged("IsNewFile");
-                GetFileData();
+                if (value != null) GetFileData();
             }
         }
         public bool IsFileSelected
@@ -133,6 +133,7 @@ namespace UITFS.ViewModels
         {
             string filePath = Path + "\\" + selectedFileName;
             ParametersModelA pma = xmlH.GetServerInfo(filePath);
+            SelectedFileParams.LocalPath = pma.LocalPath;
             SelectedFileParams.FirstServerName = pma.FirstServerName;
             SelectedFileParams.FirstServerUrl = pma.FirstServerUrl;
             SelectedFileParams.SecondServerName = pma.SecondServerName;

@@ -74,6 +74,10 @@ public class TransferTests : TestFolder
         Assert.Contains("Imported the global list", wits.Message.Message);
         Assert.Contains("Try to Download Global List", Log());
         Assert.Contains("Try to Upload Global List", Log());
+
+        // The message box's Clear button.
+        wits.ClearMessage();
+        Assert.Equal("", wits.Message.Message);
     }
 
     [Fact]

@@ -5,12 +5,6 @@ using Xunit;
 
 public class CopyWitsTests : TestFolder
 {
-    private CopyWitsViewModel OpenMain()
-    {
-        StandardSetup();
-        return Wits(Open("a"), "Main");
-    }
-
     [Fact]
     public void WitsListsProjectsTypesAndTheCollectionsGroups()
     {

@@ -75,6 +75,15 @@ public abstract class TestFolder : IDisposable
     }
 
     /// <summary>
+    /// The Wits page of the standard setup's collection Main.
+    /// </summary>
+    protected CopyWitsViewModel OpenMain()
+    {
+        StandardSetup();
+        return Wits(Open("a"), "Main");
+    }
+
+    /// <summary>
     /// The main page's view model with a settings file picked, as its combo box picks it.
     /// </summary>
     protected static MainPageViewModel Open(string configFile)

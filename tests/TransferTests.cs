@@ -17,12 +17,6 @@ public class TransferTests : TestFolder
         return File.ReadAllText(Path.Combine(Root, "Logges.txt"));
     }
 
-    private CopyWitsViewModel OpenMain()
-    {
-        StandardSetup();
-        return Wits(Open("a"), "Main");
-    }
-
     [Fact]
     public void DownloadWitsExportsOnlyChosenTypesOfAvailableProjects()
     {

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using UITFS.Helpers;
 using UITFS.ViewModels;
 using Xunit;
 
@@ -55,6 +57,20 @@ public class ConfigEditorTests : TestFolder
         editor.SelectedFileName = "a";
         editor.SaveFile();
         Assert.Equal(Path.Combine(Root, "local"), Open("a").ParamA.LocalPath);
+    }
+
+    [Fact]
+    public void GroupAddedToTheFileIsReadBackWithItsCollection()
+    {
+        StandardSetup();
+        string file = Path.Combine(Root, "a.xml");
+
+        Assert.True(new XmlHelper().AddGruop("New", new List<string> { "Gamma" }, "Main", file));
+
+        var added = new XmlHelper().GetProjectsGroups(file).Last();
+        Assert.Equal("New", added.GroupName);
+        Assert.Equal("Main", added.CollectionName);
+        Assert.Equal(new[] { "Gamma" }, added.ProjectsNames);
     }
 
     [Fact]

@@ -28,13 +28,17 @@ public class CopyWitsTests : TestFolder
 
         Assert.False(wits.Projectslist.Single(p => p.ProjectName == "Alpha").Avaliable);
         Assert.True(wits.Projectslist.Single(p => p.ProjectName == "Beta").Avaliable);
-        // Reading it sorts: available projects first, in reverse order, then the rest.
+        // The refresh sorts: available projects first, each part in its order; reading the flag
+        // leaves the list as it is.
+        Assert.Equal(new[] { "Beta", "Gamma", "Alpha" }, wits.Projectslist.Select(p => p.ProjectName));
         Assert.False(wits.ViewAllGroups);
-        Assert.Equal(new[] { "Gamma", "Beta", "Alpha" }, wits.Projectslist.Select(p => p.ProjectName));
+        Assert.False(wits.ViewAllGroups);
+        Assert.Equal(new[] { "Beta", "Gamma", "Alpha" }, wits.Projectslist.Select(p => p.ProjectName));
 
         wits.ViewAllGroups = true;
         wits.RefreshTheAllGroup();
         Assert.All(wits.Projectslist, p => Assert.True(p.Avaliable));
+        Assert.Equal(new[] { "Beta", "Gamma", "Alpha" }, wits.Projectslist.Select(p => p.ProjectName));
     }
 
     [Fact]
@@ -65,10 +69,13 @@ public class CopyWitsTests : TestFolder
 
         Assert.Equal(Path.Combine(Root, "local"), wits.LocalPath);
         Assert.Equal(wits.PMA.FirstServerUrl, wits.SelectedServer);
+        // Checking one radio button unchecks the other, whose binding then receives false.
         wits.FromSecond = true;
+        wits.FromFirst = false;
         Assert.Equal(wits.PMA.SecondServerUrl, wits.SelectedServer);
         Assert.False(wits.FromFirst);
         wits.FromFirst = true;
+        wits.FromSecond = false;
         Assert.Equal(wits.PMA.FirstServerUrl, wits.SelectedServer);
     }
 }

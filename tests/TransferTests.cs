@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using UITFS.Helpers;
 using UITFS.Models;
 using UITFS.ViewModels;
@@ -34,6 +36,21 @@ public class TransferTests : TestFolder
         Assert.Equal("\n---------------------\nExported work item type Bug of Alpha to " + Local("Alpha_Bug.xml"), wits.Message.Message);
         Assert.Contains("Try to Download Wits", Log());
         Assert.Contains("Exported work item type Bug", Log());
+    }
+
+    [Fact]
+    public async Task DownloadWitsOfManyTypesDoesNotHang()
+    {
+        // Enough types that cmd's output fills its pipe before all the commands are written.
+        string[] types = Enumerable.Range(0, 300).Select(i => "Main/Alpha/" + new string('T', 200) + i + ".xml").ToArray();
+        Server("prod", types);
+        var wits = OpenMain();
+
+        var download = Task.Run(() => wits.DownLoadWits());
+
+        Assert.Same(download, await Task.WhenAny(download, Task.Delay(TimeSpan.FromMinutes(2))));
+        Assert.True(await download);
+        Assert.Equal(types.Length + 4, Directory.GetFiles(Path.Combine(Root, "local")).Length);
     }
 
     [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Threading.Tasks;
 using UITFS.Models;
 
 namespace UITFS.Helpers
@@ -40,6 +41,9 @@ namespace UITFS.Helpers
             try
             {
                 p.Start();
+                // Output is read while the input is written, so cmd never blocks on a full output
+                // pipe while this blocks on a full input pipe.
+                Task<string> output = p.StandardOutput.ReadToEndAsync();
                 // Disposing the writer closes stdin, which lets cmd exit after the last command.
                 // Without it, ReadToEnd would not return.
                 using (StreamWriter sw = p.StandardInput)
@@ -53,9 +57,8 @@ namespace UITFS.Helpers
                     }
                 }
                 
-                // Output is read only after all input is written. Standard error is not
-                // redirected, so it is not captured here.
-                string[] linesOfCmd = p.StandardOutput.ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+                // Standard error is not redirected, so it is not captured here.
+                string[] linesOfCmd = output.Result.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                 foreach (string Line in linesOfCmd)
                 {
                     // Skips empty lines and any line equal to the final one, which is cmd's
@@ -70,6 +73,10 @@ namespace UITFS.Helpers
             {
                 // Only exceptions reach the log. witadmin's own errors appear in message.
                 log.Add("Cmd Method Fail : " + e.Message); ;
+            }
+            finally
+            {
+                p.Dispose();
             }
             return log;
         }

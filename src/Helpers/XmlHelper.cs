@@ -129,9 +129,8 @@ namespace UITFS.Helpers
                     NewServer.Add(new XAttribute("ServerName", serverName));
                     NewServer.Add(new XAttribute("ServerPath", serverPath));
                     doc.Root.Element("Servers").Add(NewServer);
-                    // The result of SaveFile is ignored, so this returns true when the save only
-                    // logged a failure.
-                    SaveFile(doc, fileName);
+                    // SaveFile logs its own failure and returns false.
+                    if (!SaveFile(doc, fileName)) return false;
                 }
                 catch
                 {
@@ -150,7 +149,7 @@ namespace UITFS.Helpers
         /// <summary>
         /// Appends a group of Project elements; a duplicate group name gives a second entry.
         /// </summary>
-        public bool AddGruop(string groupName, List<string> projectListName, string fileName)
+        public bool AddGruop(string groupName, List<string> projectListName, string collectionName, string fileName)
         {
             if (fileName != "" && fileName != null)
             {
@@ -159,6 +158,7 @@ namespace UITFS.Helpers
                 XDocument doc = GetXmlFile(fileName);
                 XElement NewGroup = new XElement("Group");
                 NewGroup.Add(new XAttribute("GroupName", groupName));
+                NewGroup.Add(new XAttribute("CollectionName", collectionName));
                 foreach (string projectName in projectListName)
                 {
                     XElement project = new XElement("Project");
@@ -169,9 +169,8 @@ namespace UITFS.Helpers
 
                 try
                 {
-                    // SaveFile catches its own errors, so this catch does not see save failures
-                    // and true is returned anyway.
-                    SaveFile(doc, fileName);
+                    // SaveFile catches its own errors and returns false.
+                    if (!SaveFile(doc, fileName)) return false;
                 }
                 catch
                 {
@@ -214,8 +213,8 @@ namespace UITFS.Helpers
                             string projectName = Project.Attribute(XName.Get("ProjectName")).Value;
                             projectList.Add(projectName);
                         }
-                        // Each Group needs a CollectionName attribute, which AddGruop never
-                        // writes; without it Value throws and the catch takes over.
+                        // Each Group needs a CollectionName attribute; without it Value throws and
+                        // the catch takes over.
                         group = new ProjectsGroupModel(projectList, xGroup.Attribute(XName.Get("GroupName")).Value, xGroup.Attribute(XName.Get("CollectionName")).Value);
                         groups.Add(group); 
                     }

@@ -91,9 +91,7 @@ namespace UITFS.Models
                     var execuResult = Cmd.UploadWits(tfsUrl, collectionName, project.ProjectName, includeWits, localPath, message);
                     foreach (var resultLine in execuResult)
                     {
-                        // Upload joins lines with no separator, while download adds a newline
-                        // after each line.
-                        logBuilder.Append(resultLine);
+                        logBuilder.AppendLine(resultLine);
                     }
                 }
             }

@@ -39,9 +39,7 @@ namespace UITFS.ViewModels
         public string SearchProject
         {
             get { return searchProject; }
-            // This raises a change for SearchForProject, a method name, not for SearchProject, so
-            // bindings on SearchProject are not refreshed.
-            set { searchProject = value; OnPropertyChanged(nameof(SearchForProject)); }
+            set { searchProject = value; OnPropertyChanged(nameof(SearchProject)); }
         }
 
         public MessageViewModel Message { get; set; }
@@ -140,9 +138,9 @@ namespace UITFS.ViewModels
             get { return fromFirst; }
             set
             {
-                // The server is switched no matter what value arrives, so unchecking this radio
-                // still selects the first server's URL.
-                SelectedServer = PMA.FirstServerUrl;
+                // Only checking this radio selects the first server; unchecking it, as checking
+                // the other one does, leaves the server to FromSecond.
+                if (value) SelectedServer = PMA.FirstServerUrl;
                 fromFirst = value;
                 OnPropertyChanged(nameof(FromFirst));
                 OnPropertyChanged(nameof(FromSecond));
@@ -154,9 +152,9 @@ namespace UITFS.ViewModels
             get { return !fromFirst; }
             set
             {
-                // As with FromFirst, the server is switched whatever value arrives. The two radio
+                // As with FromFirst, only a checked radio switches the server. The two radio
                 // properties share one bool, so they are always opposite.
-                SelectedServer = PMA.SecondServerUrl;
+                if (value) SelectedServer = PMA.SecondServerUrl;
                 fromFirst = !value;
                 OnPropertyChanged(nameof(FromFirst));
                 OnPropertyChanged(nameof(FromSecond));
@@ -308,8 +306,7 @@ namespace UITFS.ViewModels
 
         public bool ViewAllGroups
         {
-            // Reading this reorders Projectslist through SortProjectsList as a side effect. It is
-            // true for an empty group list.
+            // It is true for an empty group list.
             get { return isAllGroupsSelected(); }
             set
             {
@@ -342,9 +339,6 @@ namespace UITFS.ViewModels
         public bool isAllGroupsSelected()
         {
             bool ret = true;
-            // Available projects are moved to the front. AddFirst reverses their relative order,
-            // while unavailable projects keep their order.
-            SortProjectsList();
             foreach (ProjectsGroupModel group in PMA.GroupsList)
             {
                 if (group.Selected == false)
@@ -386,6 +380,8 @@ namespace UITFS.ViewModels
                 project.Avaliable = AvaliableProjects.Contains(project.ProjectName);
             }
 
+            // Available projects are moved to the front; both parts keep their order.
+            SortProjectsList();
         }
 
 
@@ -427,9 +423,9 @@ namespace UITFS.ViewModels
 
                 return true;
             }
-            catch
+            catch (Exception e)
             {
-                Message.AddLine("Error Founded");
+                Message.AddLine("Error Founded : " + e.Message);
                 logger.WriteToLog(Message.Message, LogStates.CmdRespon);
                 logger.WriteToLog("Error Founded", LogStates.CmdError);
                 return false;
@@ -449,9 +445,9 @@ namespace UITFS.ViewModels
                 logger.WriteToLog(Message.Message, LogStates.CmdRespon);
                 return true;
             }
-            catch
+            catch (Exception e)
             {
-                Message.AddLine("Error Founded");
+                Message.AddLine("Error Founded : " + e.Message);
                 logger.WriteToLog(Message.Message, LogStates.CmdRespon);
                 logger.WriteToLog("Error Founded", LogStates.CmdError);
                 return false;
@@ -473,9 +469,9 @@ namespace UITFS.ViewModels
 
                 return true;
             }
-            catch
+            catch (Exception e)
             {
-                Message.AddLine("Error Founded");
+                Message.AddLine("Error Founded : " + e.Message);
                 logger.WriteToLog(Message.Message, LogStates.CmdRespon);
                 logger.WriteToLog("Error Founded", LogStates.CmdError);
                 return false;
@@ -495,9 +491,9 @@ namespace UITFS.ViewModels
 
                 return true;
             }
-            catch
+            catch (Exception e)
             {
-                Message.AddLine("Error Founded");
+                Message.AddLine("Error Founded : " + e.Message);
                 logger.WriteToLog(Message.Message, LogStates.CmdRespon);
                 logger.WriteToLog("Error Founded", LogStates.CmdError);
                 return false;
@@ -506,11 +502,10 @@ namespace UITFS.ViewModels
 
         void SortProjectsList()
         {
-            LinkedList<TfsProject> SortList = new LinkedList<TfsProject>();
+            LinkedList<TfsProject> SortList = new LinkedList<TfsProject>(Projectslist.Where(project => project.Avaliable));
             foreach (TfsProject project in Projectslist)
             {
-                if (project.Avaliable == true) SortList.AddFirst(project);
-                else SortList.AddLast(project);
+                if (project.Avaliable == false) SortList.AddLast(project);
             }
 
             // Clearing and refilling the list keeps the same ObservableCollection instance, so the

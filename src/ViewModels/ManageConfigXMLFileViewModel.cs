@@ -60,7 +60,7 @@ namespace UITFS.ViewModels
         {
             get { return newFileName; }
             // Also raises IsNewFile and IsFileSelected, because both are computed from this name.
-            set { newFileName = value; OnPropertyChanged("newFileName"); OnPropertyChanged("IsNewFile");OnPropertyChanged("IsFileSelected");}
+            set { newFileName = value; OnPropertyChanged("NewFileName"); OnPropertyChanged("IsNewFile");OnPropertyChanged("IsFileSelected");}
         }
 
         private string selectedFileName;
@@ -204,11 +204,11 @@ namespace UITFS.ViewModels
         }
 
         /// <summary>
-        /// Groups are matched by name only.
+        /// Groups are matched by name only; every group of that name is removed.
         /// </summary>
         public void RemoveGroup()
         {
-            for (int i = 0; i < SelectedFileParams.GroupsList.Count; i++)
+            for (int i = SelectedFileParams.GroupsList.Count - 1; i >= 0; i--)
             {
                 if (SelectedFileParams.GroupsList[i].GroupName == SelectedGroup.GroupName)
                     SelectedFileParams.GroupsList.Remove(SelectedFileParams.GroupsList[i]);

@@ -24,9 +24,7 @@ namespace UITFS.Views
         [Obsolete]
         private void Wits_Click(object sender, RoutedEventArgs e)
         {
-            // These checks use non-short-circuit &, so a null ParamA throws here instead of
-            // falling through to the message.
-            if (MPVM.ParamA != null & MPVM.ParamA.CollectionNameSelected != null & MPVM.ParamA.CollectionNameSelected != "")
+            if (MPVM.ParamA != null && MPVM.ParamA.CollectionNameSelected != null && MPVM.ParamA.CollectionNameSelected != "")
             {
 
                 // Groups must be filtered to the selected collection before CopyWitPage is built,
@@ -63,9 +61,17 @@ namespace UITFS.Views
         [Obsolete]
         private void Teams_Click(object sender, RoutedEventArgs e)
         {
-            var PremissionHandler = new PremissionHandlerPage(MPVM.ParamA);
+            // As for Wits, the page needs a collection of a reachable server.
+            if (MPVM.ParamA != null && MPVM.ParamA.CollectionNameSelected != null && MPVM.ParamA.CollectionNameSelected != "")
+            {
+                var PremissionHandler = new PremissionHandlerPage(MPVM.ParamA);
 
-            this.NavigationService.Navigate(PremissionHandler);
+                this.NavigationService.Navigate(PremissionHandler);
+            }
+            else
+            {
+                MPVM.Message = "No Collection";
+            }
         }
     }
 }

@@ -50,7 +50,7 @@ namespace UITFS.Helpers
         public List<string> GetCollectionListOfTFS(string URL)
         {
             TfsConfigurationServer configurationServer;
-            var projectList = new List<string>();
+            var collectionList = new List<string>();
             configurationServer = TfsConfigurationServerFactory.GetConfigurationServer(new Uri(URL));
 
              // false limits the query to direct children of the server catalog node, which are the
@@ -73,9 +73,9 @@ namespace UITFS.Helpers
                 // "Main".
                 string[] addressParts = tpc.Name.Split('\\');
                 string collectionName = addressParts.LastOrDefault();
-                projectList.Add(collectionName);
+                collectionList.Add(collectionName);
             }
-            return projectList;
+            return collectionList;
         }
     }
 }

@@ -17,16 +17,16 @@ namespace UITFS.Helpers
         {
             TfsConfigurationServer configurationServer;
 
-            List<string> projectList = new List<string>();
+            List<string> memberNames = new List<string>();
             configurationServer = TfsConfigurationServerFactory.GetConfigurationServer(new Uri(URL));
             IIdentityManagementService ims = configurationServer.GetService<IIdentityManagementService>();
             TeamFoundationIdentity tfi = ims.ReadIdentity(GroupWellKnownDescriptors.EveryoneGroup, MembershipQuery.Direct, ReadIdentityOptions.None);
             foreach (TeamFoundationIdentity member in ims.ReadIdentities(tfi.Members, MembershipQuery.None, ReadIdentityOptions.None))
             {
-                projectList.Add(member.DisplayName);
+                memberNames.Add(member.DisplayName);
             }
 
-            return projectList;
+            return memberNames;
         }
     }
 }

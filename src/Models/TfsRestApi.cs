@@ -9,7 +9,7 @@ namespace UITFS.Models
     class TfsRestApi : ITfsRestApi
     {
         private GetTfsInfos helper = new GetTfsInfos();
-        private TfsGroupsHelper helper2 = new TfsGroupsHelper();
+        private TfsGroupsHelper groupsHelper = new TfsGroupsHelper();
         public ObservableCollection<string> GetAllCollectionsList(string server)
         {
             List<string> collectionList = helper.GetCollectionListOfTFS(server);
@@ -26,8 +26,8 @@ namespace UITFS.Models
         {
             // Server and collection are joined directly, so the server string must end with a
             // separator, e.g. "…/tfs/" + "Main".
-            var urlb = server + collectionName;
-            var projectList = helper.GetProjectsListForColection(urlb);
+            var url = server + collectionName;
+            var projectList = helper.GetProjectsListForColection(url);
             var result = new ObservableCollection<TfsProject>();
             // Each project opens a further server query for its types, so load time grows with the
             // project count.
@@ -63,7 +63,7 @@ namespace UITFS.Models
         public ObservableCollection<string> GetAllCollectionGroups(string server, string collectionName)
         {
             var result = new ObservableCollection<string>();
-            var groupsNameList = helper2.GetCollectionGroupsNames(server, collectionName);
+            var groupsNameList = groupsHelper.GetCollectionGroupsNames(server, collectionName);
             foreach (string g in groupsNameList)
             {
                 result.Add(g);

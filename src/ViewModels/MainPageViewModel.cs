@@ -90,8 +90,8 @@ namespace UITFS.ViewModels
                     {
                         foreach (string coll in Tfs.GetCollectionListOfTFS(ParamA.FirstServerUrl))
                         {
-                            string[] strz = coll.Split('/');
-                            CollectionsList.Add(strz[strz.Length - 1]);
+                            string[] addressParts = coll.Split('/');
+                            CollectionsList.Add(addressParts[addressParts.Length - 1]);
                         }
                     }
                     catch

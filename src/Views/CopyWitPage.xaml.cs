@@ -18,12 +18,12 @@ namespace UITFS.Views
         public CopyWitsViewModel CWVM;
 
         [Obsolete]
-        public CopyWitPage(ParametersModelA x)
+        public CopyWitPage(ParametersModelA pma)
         {  
             InitializeComponent();
             // The view model's constructor contacts the first server and builds the project list,
             // so creating this page does network work before it is shown.
-            CWVM = new CopyWitsViewModel(x);
+            CWVM = new CopyWitsViewModel(pma);
             DataContext = CWVM;
         }
 

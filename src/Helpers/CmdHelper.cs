@@ -72,7 +72,7 @@ namespace UITFS.Helpers
             catch (Exception e)
             {
                 // Only exceptions reach the log. witadmin's own errors appear in message.
-                log.Add("Cmd Method Fail : " + e.Message); ;
+                log.Add("Cmd Method Fail : " + e.Message);
             }
             finally
             {

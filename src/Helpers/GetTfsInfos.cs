@@ -43,8 +43,7 @@ namespace UITFS.Helpers
             TfsTeamProjectCollection tpc = TfsTeamProjectCollectionFactory.GetTeamProjectCollection(new Uri(URL));
             WorkItemStore store = new WorkItemStore(tpc);
             // Names of all team projects the work item store lists for the collection.
-            var resulstOfProjects = store.Projects.Cast<Project>().Select(project => project.Name).ToList();
-            return resulstOfProjects;
+            return store.Projects.Cast<Project>().Select(project => project.Name).ToList();
         }
 
         public List<string> GetCollectionListOfTFS(string URL)

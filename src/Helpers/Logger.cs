@@ -44,7 +44,7 @@ namespace UITFS.Helpers
             }
             // Writes a header line for the state, then each line of message split on '\n'.
             // Unlisted states get no header.
-            string[] lines = message.ToString().Split('\n');
+            string[] lines = message.Split('\n');
             foreach(string line in lines)
             {
                 Write(line);

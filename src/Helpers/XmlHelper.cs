@@ -73,7 +73,7 @@ namespace UITFS.Helpers
             if (fileName != "" && fileName != null)
             {
                 try {
-                    doc.Save(@fileName);
+                    doc.Save(fileName);
                 }
                 catch
                 {
@@ -202,20 +202,20 @@ namespace UITFS.Helpers
                 try
                 {
                     XDocument doc = GetXmlFile(fileName);
-                    XElement xGroups = doc.Root.Element(XName.Get("Groups"));
-                    foreach (XElement xGroup in xGroups.Elements(XName.Get("Group")))
+                    XElement xGroups = doc.Root.Element("Groups");
+                    foreach (XElement xGroup in xGroups.Elements("Group"))
                     {
                         
                         List<string> projectList = new List<string>();
                         ProjectsGroupModel group;
-                        foreach (XElement Project in xGroup.Elements(XName.Get("Project")))
+                        foreach (XElement Project in xGroup.Elements("Project"))
                         {
-                            string projectName = Project.Attribute(XName.Get("ProjectName")).Value;
+                            string projectName = Project.Attribute("ProjectName").Value;
                             projectList.Add(projectName);
                         }
                         // Each Group needs a CollectionName attribute; without it Value throws and
                         // the catch takes over.
-                        group = new ProjectsGroupModel(projectList, xGroup.Attribute(XName.Get("GroupName")).Value, xGroup.Attribute(XName.Get("CollectionName")).Value);
+                        group = new ProjectsGroupModel(projectList, xGroup.Attribute("GroupName").Value, xGroup.Attribute("CollectionName").Value);
                         groups.Add(group); 
                     }
                 }
@@ -249,14 +249,14 @@ namespace UITFS.Helpers
                     ParametersModelA parameters = new ParametersModelA();
                     List<Tuple<string, string>> serverInfoList = new List<Tuple<string, string>>();
                     XDocument doc = GetXmlFile(fullFileNameAndPath);
-                    XElement xServers = doc.Root.Element(XName.Get("Servers"));
-                    XElement xDownloadPath = doc.Root.Element(XName.Get("LocalFolder"));
+                    XElement xServers = doc.Root.Element("Servers");
+                    XElement xDownloadPath = doc.Root.Element("LocalFolder");
                     // Throws into the catch when LocalFolder or its Path attribute is missing.
-                    parameters.LocalPath = xDownloadPath.Attribute(XName.Get("Path")).Value;
+                    parameters.LocalPath = xDownloadPath.Attribute("Path").Value;
 
-                    foreach (XElement xServer in xServers.Elements(XName.Get("Server")))
+                    foreach (XElement xServer in xServers.Elements("Server"))
                     {
-                        Tuple<string, string> server = new Tuple<string, string>(xServer.Attribute(XName.Get("ServerName")).Value, xServer.Attribute(XName.Get("ServerPath")).Value);
+                        Tuple<string, string> server = new Tuple<string, string>(xServer.Attribute("ServerName").Value, xServer.Attribute("ServerPath").Value);
                         serverInfoList.Add(server);
                     }
                    

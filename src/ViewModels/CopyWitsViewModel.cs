@@ -318,8 +318,6 @@ namespace UITFS.ViewModels
         public void ChecAllViews(Object sender, RoutedEventArgs e)
         {
 
-            bool chkbox = (bool)((System.Windows.Controls.CheckBox)(sender)).IsChecked;
-
             OnPropertyChanged(nameof(ViewAllGroups));
 
         }

@@ -96,9 +96,7 @@ namespace UITFS.ViewModels
                     }
                     catch
                     {
-                        // If FirstServerUrl is null this line would throw inside the catch block.
-                        // The null check above rules that out.
-                        Message = $"Error Try To Conect To server ({paramA.FirstServerUrl.ToString()}), Check Url in Config.Xml, or check the Network Connection ";
+                        Message = $"Error Try To Conect To server ({paramA.FirstServerUrl}), Check Url in Config.Xml, or check the Network Connection ";
                     }
 
                     if (CollectionsList.Count > 0)

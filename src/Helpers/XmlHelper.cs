@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
-using System.Xml;
 using System.Xml.Linq;
 using UITFS.Enums;
 using UITFS.Models;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
-using System.Xml.Linq;
 using UITFS.Enums;
 using UITFS.Helpers;
 using UITFS.Intefaces;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Navigation;
 using UITFS.ViewModels;
 
 namespace UITFS.Views
